@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Framework.Attributes
+{
+    /// <summary>
+    /// An actor's stats by name.
+    /// </summary>
+    public class AttributeGroup : MonoBehaviour
+    {
+        public readonly Dictionary<string, float> baseValues = new Dictionary<string, float>();
+        public readonly Dictionary<string, float> values = new Dictionary<string, float>();
+
+        /// <summary>
+        /// Sets the stat's base value; resetValue also sets its current value to it.
+        /// </summary>
+        public void SetBaseValue(string name, float value, bool resetValue)
+        {
+            baseValues[name] = value;
+            if (resetValue || !values.ContainsKey(name))
+            {
+                values[name] = value;
+            }
+        }
+    }
+}
