@@ -37,6 +37,29 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>The editor's part of a scene: each unassigned public reference of the component to an
+        /// engine object (GameObject, Transform, UI) gets a new child named after the field, and an
+        /// array gets length of them.</summary>
+        public static void Wire(Component component, int length = 1)
+        {
+            foreach (FieldInfo f in component.GetType().GetFields())
+            {
+                Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                if (f.GetValue(component) != null || f.IsStatic || !(type == typeof(GameObject)
+                    || typeof(Component).IsAssignableFrom(type) && type.Namespace?.StartsWith("UnityEngine") == true)) continue;
+                Object Make(string name)
+                {
+                    var go = new GameObject(name);
+                    go.transform.SetParent(component.transform, false);
+                    return type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? go.transform : go.Attach(type);
+                }
+                if (!f.FieldType.IsArray) { f.SetValue(component, Make(f.Name)); continue; }
+                var array = Array.CreateInstance(type, length);
+                for (int i = 0; i < length; i++) array.SetValue(Make(f.Name + i), i);
+                f.SetValue(component, array);
+            }
+        }
+
         /// <summary>Runs the player loop for the given time in frames of dt seconds.</summary>
         public static void Run(float seconds, float dt = 1f / 60f)
         {
