@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -10,14 +13,19 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest
 {
+    /// <summary>The game's statics as the program starts with them, restored before each test.</summary>
+    static readonly Dictionary<FieldInfo, string> initial = new[] { typeof(GameManager), typeof(DataController), typeof(PoolFactory) }
+        .SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(field => !field.IsLiteral && !field.IsInitOnly)
+        .ToDictionary(field => field, field => JsonConvert.SerializeObject(field.GetValue(null)));
+
     protected SceneTest()
     {
         SceneManager.LoadScene("Test");
         Host.Prefabs.Clear();
         UnityEngine.Random.Pinned.Clear();
         Debug.Messages.Clear();
-        foreach (var type in new[] { typeof(GameManager), typeof(DataController), typeof(PoolFactory) })
-            type.TypeInitializer.Invoke(null, null);
+        foreach (var (field, json) in initial) field.SetValue(null, JsonConvert.DeserializeObject(json, field.FieldType));
     }
 
     /// <summary>A root that stays inactive while the test fills its objects' fields, as an editor scene is.</summary>
