@@ -8,14 +8,6 @@ using Xunit;
 
 public class BattleTests : SceneTest
 {
-    // SceneTest's TypeInitializer.Invoke does not re-run GameManager's initializers on .NET 10.
-    public BattleTests()
-    {
-        GameManager.AllEnemies.Clear();
-        GameManager.MaterialUpgrade = new CodeStage.AntiCheat.ObscuredTypes.ObscuredInt[6];
-        GameManager.indexMain = 0;
-    }
-
     static GameObject Monster(string name)
     {
         var go = new GameObject(name);
