@@ -15,6 +15,15 @@ static class Program
         return go.AddComponent<T>();
     }
 
+    static void PrintNotices(Transform parent)
+    {
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            GameObject child = parent.GetChild(i).gameObject;
+            if (child.name == "Notification") Console.WriteLine("Notice: " + child.GetComponent<Text>().text);
+        }
+    }
+
     static void Main(string[] args)
     {
         PlayGamesPlatform.account = args.Length > 0 ? args[0] : null;
@@ -36,16 +45,12 @@ static class Program
 
         dialog.ClickChoiceGoogleLoad();
         Host.Run(1f);
-        for (int i = 0; i < dialog.transform.childCount; i++)
-        {
-            GameObject child = dialog.transform.GetChild(i).gameObject;
-            if (child.name == "Notification") Console.WriteLine("Notice: " + child.GetComponent<Text>().text);
-        }
+        PrintNotices(dialog.transform);
         Console.WriteLine($"Local:  {dialog._levelLocal.text} coin {dialog._coinLocal.text} gem {dialog._diamondLocal.text} name {dialog._nameLocal.text}");
         Console.WriteLine($"Server: {dialog._levelServer.text} coin {dialog._coinServer.text} gem {dialog._diamondServer.text} name {dialog._nameServer.text} {dialog._idServer.text}");
 
         dialog.Confirm();
-        Host.Run(0.1f);
+        PrintNotices(dialog.transform);
         Console.WriteLine($"Loaded: coin {GameManager.totalCoin} gem {GameManager.totalGem} level {GameManager.levelTeam} heroes {DataController.ListHeroInfo.Count}");
         Console.WriteLine("Next scene: " + SceneManager.GetActiveScene().name);
     }
