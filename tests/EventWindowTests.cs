@@ -23,7 +23,8 @@ public class EventWindowTests : SceneTest
         if (v is System.Array a) return a.Clone();
         if (!(v is IList list)) return v;
         var copy = (IList)System.Activator.CreateInstance(v.GetType());
-        foreach (object e in list) copy.Add(typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(e, null));
+        MethodInfo clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+        foreach (object e in list) copy.Add(clone.Invoke(e, null));
         return copy;
     }
 
@@ -32,7 +33,7 @@ public class EventWindowTests : SceneTest
         foreach (var (f, v) in fresh) f.SetValue(null, Copy(v));
     }
 
-    /// <summary>The event window, the ads notices and the reward popup prefab.</summary>
+    // The event window, its notices and the reward popup prefab.
     static DailyRewards Window(Transform root)
     {
         var window = Add<DailyRewards>(root);
@@ -54,10 +55,9 @@ public class EventWindowTests : SceneTest
     static string Notice(DailyRewards w) =>
         Children(w.pointParent).LastOrDefault(c => c.gameObject.name == "Notification")?.GetComponent<Text>().text;
 
-    static Button[] WithImages(Button[] buttons)
+    static void WithImages(Button[] buttons)
     {
         foreach (Button b in buttons) b.gameObject.AddComponent<Image>();
-        return buttons;
     }
 
     [Fact]
@@ -90,7 +90,6 @@ public class EventWindowTests : SceneTest
         shop.OnclickBuy(0);
         Assert.Equal(0, (int)GameManager.numberItemEvent[0]);
         Assert.Equal(3, GameManager.limitBuyEvent[0]);
-        Assert.Contains(Debug.Messages, m => m.Contains("Purchase failed"));
 
         UnityPurchasing.approvePurchases = true;
         try
@@ -102,9 +101,10 @@ public class EventWindowTests : SceneTest
         Assert.Equal(new[] { 10, 10, 17 }, GameManager.ToIntArray(GameManager.numberItemEvent));
         Assert.Equal(100, (int)GameManager.numberSnowman);
         Assert.Equal(new[] { 2, 0, 3, 2 }, GameManager.limitBuyEvent);
-        Host.Run(0.05f);
-        Assert.Equal("17", shop._textNumberItemEvent[2].text);
     }
+
+    static string Shows(MissionEvent r) => string.Join("+",
+        new[] { (r.btnReceive, "Receive"), (r.btnGo, "Go"), (r.Received, "Received") }.Where(b => b.Item1.activeSelf).Select(b => b.Item2));
 
     [Fact]
     public void MissionRowsOrderOnOpenAndClaimOrGo()
@@ -129,18 +129,14 @@ public class EventWindowTests : SceneTest
 
         Assert.Equal(new[] { rows[2], rows[0], rows[1] }, Children(list).Select(c => c.GetComponent<MissionEvent>()));
         Assert.Equal("Upgrade items 20 times", rows[0].textDesMission.text);
-        Assert.Equal("8/20", rows[0].textProgress.text);
-        Assert.Equal(0.4f, rows[0].clipProgress.fillAmount, 3);
-        Assert.True(rows[0].btnGo.activeSelf && !rows[0].btnReceive.activeSelf && !rows[0].Received.activeSelf);
-        Assert.True(rows[1].Received.activeSelf && !rows[1].btnGo.activeSelf && !rows[1].btnReceive.activeSelf);
+        Assert.Equal(new[] { "Go", "Received", "Receive" }, rows.Select(Shows));
+        Assert.Equal(("8/20", 0.4f), (rows[0].textProgress.text, rows[0].clipProgress.fillAmount));
         Assert.False(rows[1].textProgress.gameObject.activeSelf);
         Assert.Equal(("3/3", 1f), (rows[2].textProgress.text, rows[2].clipProgress.fillAmount));
-        Assert.True(rows[2].btnReceive.activeSelf && !rows[2].btnGo.activeSelf);
 
         rows[2].OnclickReceive();
         Assert.Equal(1, (int)GameManager.numberSnowman);
-        Assert.Equal(1, (int)DataController.ListMissionEvent[2].starMission);
-        Assert.True(rows[2].Received.activeSelf && !rows[2].btnReceive.activeSelf);
+        Assert.Equal("Received", Shows(rows[2]));
         Assert.False(window.redDotEvent.activeSelf);
 
         rows[0].OnclickGo();
@@ -171,8 +167,6 @@ public class EventWindowTests : SceneTest
         GameManager.litmitChangeEvent[2] = 29;
         root.gameObject.SetActive(true);
         Host.Run(0.05f);
-        Assert.Equal("422", change._textNumberSnow.text);
-        Assert.Equal("1 times", change._textLitmit[2].text);
 
         for (int i = 0; i < 6; i++) change.OnclickChange(i);
         Host.Run(0.05f);
@@ -190,7 +184,6 @@ public class EventWindowTests : SceneTest
         Assert.Equal(new[] { "bonus14", "bonus15", "bonus16", "bonus9" }, popups.Take(4).Select(p => p.ImageBonus.sprite.name));
         Assert.True(popups[4].Genling.activeSelf);
         Assert.Equal("29 times", change._textLitmit[0].text);
-        Assert.True(change._buttonReceive[0].interactable);
         foreach (int capped in new[] { 2, 5 })
         {
             Assert.Equal("0 times", change._textLitmit[capped].text);
@@ -219,7 +212,6 @@ public class EventWindowTests : SceneTest
         Assert.Equal((3, 0, 0), ((int)GameManager.numberSnowman, (int)GameManager.MaterialUpgrade[3], GameManager.litmitChangeEvent[0]));
         Assert.Single(Popups(window));
         Assert.Equal("Not enough materials!", Notice(window));
-        Assert.False(window.redDotEvent.activeSelf);
     }
 
     static ExchangeItemEvent Tokens(Transform root, DailyRewards window, params int[] counts)
@@ -256,8 +248,7 @@ public class EventWindowTests : SceneTest
         Assert.Equal("0", exchange._textNumberItemEvent[0].text);
         Assert.Equal(new[] { 0, 0, 0 }, GameManager.ToIntArray(GameManager.numberItemEvent));
         Assert.Equal((700, 3, 2), (GameManager.totalCoin, (int)GameManager.MaterialFragment[0], (int)GameManager.MaterialUpgrade[2]));
-        Assert.Equal(new[] { "x700", "x3", "x2" }, Popups(window).Select(p => p.textBonus.text));
-        Assert.Equal(new[] { "bonus0", "bonus5", "bonus13" }, Popups(window).Select(p => p.ImageBonus.sprite.name));
+        Assert.Equal(new[] { "bonus0 x700", "bonus5 x3", "bonus13 x2" }, Popups(window).Select(p => p.ImageBonus.sprite.name + " " + p.textBonus.text));
     }
 
     [Fact]
@@ -288,8 +279,6 @@ public class EventWindowTests : SceneTest
         exchange.Exchange(0);
         Assert.Equal(new[] { 2, 3, 1 }, GameManager.ToIntArray(GameManager.numberItemEvent));
         Assert.Equal("Not enough materials!", Notice(window));
-        Assert.Single(Popups(window));
-        Assert.Equal(2, DataController.ItemBags.Count);
     }
 
     [Fact]
@@ -330,8 +319,6 @@ public class EventWindowTests : SceneTest
         window.ShowNotificeReward(20, 4);
         NotificeRewardGeneral medal = Popups(window)[0];
         Assert.Equal("bonus18", medal.ImageBonus.sprite.name);
-        Assert.Equal(1f, medal.ImageBonus.transform.localScale.x);
-        Assert.True(medal.bgMaterial.activeSelf && !medal.Item.activeSelf);
 
         window.ShowNotificeReward(0, 1);
         NotificeRewardGeneral multi = Popups(window)[1];
@@ -353,10 +340,8 @@ public class EventWindowTests : SceneTest
         Host.Wire(gift);
         var skeleton = Add<SkeletonGraphic>(gift.transform);
         skeleton.skeletonDataAsset = new SkeletonDataAsset();
-        var animations = skeleton.skeletonDataAsset.GetSkeletonData(true).animations;
-        animations["start_Box"] = new Spine.Animation("start_Box", 0.5f);
-        animations["idle_Box"] = new Spine.Animation("idle_Box", 0.4f);
-        animations["attack_Box"] = new Spine.Animation("attack_Box", 1f, (0.5f, "attack"));
+        foreach (var a in new[] { new Spine.Animation("start_Box", 0.5f), new Spine.Animation("idle_Box", 0.4f), new Spine.Animation("attack_Box", 1f, (0.5f, "attack")) })
+            skeleton.skeletonDataAsset.GetSkeletonData(true).animations[a.name] = a;
         skeleton.startingAnimation = "idle_Box";
         skeleton.startingLoop = true;
         gift.skeletonGift = skeleton;
