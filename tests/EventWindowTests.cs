@@ -1,7 +1,4 @@
-using System.Collections;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Spine.Unity;
 using UnityEngine;
@@ -11,28 +8,6 @@ using Xunit;
 
 public class EventWindowTests : SceneTest
 {
-    // Stopgap for SceneTest's reset: on .NET 10 TypeInitializer.Invoke does not run a type initializer again.
-    static (FieldInfo, object)[] fresh;
-
-    [ModuleInitializer]
-    internal static void Snapshot() => fresh = new[] { typeof(GameManager), typeof(DataController) }
-        .SelectMany(t => t.GetFields()).Select(f => (f, Copy(f.GetValue(null)))).ToArray();
-
-    static object Copy(object v)
-    {
-        if (v is System.Array a) return a.Clone();
-        if (!(v is IList list)) return v;
-        var copy = (IList)System.Activator.CreateInstance(v.GetType());
-        MethodInfo clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-        foreach (object e in list) copy.Add(clone.Invoke(e, null));
-        return copy;
-    }
-
-    public EventWindowTests()
-    {
-        foreach (var (f, v) in fresh) f.SetValue(null, Copy(v));
-    }
-
     // The event window, its notices and the reward popup prefab.
     static DailyRewards Window(Transform root)
     {
