@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Text;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Facebook.Unity;
@@ -23,28 +22,9 @@ public class CloudLoadTests : SceneTest, IDisposable
     // The game's one HttpClient asks this proxy on each request, so a test may point it elsewhere.
     static readonly WebProxy Proxy = new WebProxy("http://127.0.0.1:" + Port);
     static CloudLoadTests() => HttpClient.DefaultProxy = Proxy;
-    public CloudLoadTests() => ResetGame();
-
     public void Dispose()
     {
         PlayGamesPlatform.account = FB.account = null;
-        ResetGame();
-    }
-
-    // SceneTest's TypeInitializer.Invoke does not rerun an initializer that has run (.NET 9 on), so the
-    // game's statics are reset here: zeroed, then their initializers rerun.
-    static void ResetGame()
-    {
-        foreach (Type type in new[] { typeof(GameManager), typeof(DataController) })
-        {
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public))
-                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            var init = new DynamicMethod("init", null, null, type, true);
-            ILGenerator il = init.GetILGenerator();
-            il.Emit(OpCodes.Call, type.TypeInitializer);
-            il.Emit(OpCodes.Ret);
-            init.Invoke(null, null);
-        }
     }
 
     static int FreePort()

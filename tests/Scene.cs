@@ -25,6 +25,12 @@ public abstract class SceneTest
         Host.Prefabs.Clear();
         UnityEngine.Random.Pinned.Clear();
         Debug.Messages.Clear();
+        ResetGame();
+    }
+
+    /// <summary>Puts the game's statics back as the program starts with them.</summary>
+    protected static void ResetGame()
+    {
         foreach (var (field, json) in initial) field.SetValue(null, JsonConvert.DeserializeObject(json, field.FieldType));
     }
 
