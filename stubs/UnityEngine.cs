@@ -461,10 +461,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        static readonly System.Random generator = new System.Random();
         /// <summary>Values a test pins: while any is queued, Range answers the next one instead of a roll.</summary>
         public static readonly Queue<float> Pinned = new Queue<float>();
-        public static void InitState(int seed) => generator = new System.Random(seed);
         public static float Range(float min, float max) => Pinned.Count > 0 ? Pinned.Dequeue() : min + (float)generator.NextDouble() * (max - min);
         public static int Range(int min, int max) => Pinned.Count > 0 ? (int)Pinned.Dequeue() : max <= min ? min : generator.Next(min, max);
     }
