@@ -315,12 +315,15 @@ public class ExchangeItemEvent : MonoBehaviour
         _dailyReward.ShowNotificeReward(_type, _number, _nameItem);
     }
 
-    /// <summary>
-    /// Only the reward type, amount and image are forwarded. _typeGift is accepted but not passed
-    /// on.
-    /// </summary>
     void OpenGiftEvent(int _typeGift, int _type, int _number, string _nameItem)
     {
-        _dailyReward.ShowNotificeReward(_type, _number, _nameItem);
+        GameObject go = Instantiate(Resources.Load("OpenGiftEvent")) as GameObject;
+        OpenGiftEvent gift = go.GetComponent<OpenGiftEvent>();
+        gift.typeGift = _typeGift;
+        gift._exchange = this;
+        gift._type = _type;
+        gift._number = _number;
+        gift._nameItem = _nameItem;
+        _dailyReward.SetChild(go);
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -16,7 +17,7 @@ public class SetDataEnemiesGamePlay : MonoBehaviour
     {
         float[] row = Resources.Load<TextAsset>("Data/Enemies").text.Split('\n').Skip(1)
             .Where(line => line.StartsWith(key + ","))
-            .Select(line => line.Trim().Split(',').Select(float.Parse).ToArray()).First();
+            .Select(line => line.Trim().Split(',').Select(value => float.Parse(value, CultureInfo.InvariantCulture)).ToArray()).First();
         hp = row[1] + row[10] * (levelHP - 1);
         atk = row[2] + row[11] * (levelAP - 1);
         crit = row[3];

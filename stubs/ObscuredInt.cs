@@ -14,7 +14,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator ObscuredInt(int value) => new ObscuredInt { value = value };
         public static implicit operator int(ObscuredInt obscured) => obscured.value;
         public static ObscuredInt operator ++(ObscuredInt obscured) => obscured.value + 1;
-        public static ObscuredInt operator --(ObscuredInt obscured) => obscured.value - 1;
         public override string ToString() => value.ToString();
     }
 }

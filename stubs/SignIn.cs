@@ -16,7 +16,6 @@ namespace Facebook.Unity
 
     public interface ILoginResult
     {
-        string Error { get; }
     }
 
     public class AccessToken
@@ -34,7 +33,6 @@ namespace Facebook.Unity
 
         class LoginResult : ILoginResult
         {
-            public string Error { get; set; }
         }
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
@@ -49,7 +47,7 @@ namespace Facebook.Unity
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             AccessToken.CurrentAccessToken = account == null ? null : new AccessToken { UserId = account };
-            callback(new LoginResult { Error = account == null ? "no account" : null });
+            callback(new LoginResult());
         }
     }
 }

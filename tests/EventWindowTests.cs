@@ -189,8 +189,24 @@ public class EventWindowTests : SceneTest
         Assert.Equal("Not enough materials!", Notice(window));
     }
 
+    static OpenGiftEvent[] Boxes(DailyRewards w) =>
+        Children(w.pointParent).Select(c => c.GetComponent<OpenGiftEvent>()).Where(g => g != null).ToArray();
+
+    static string Playing(OpenGiftEvent gift) => gift.skeletonGift.AnimationState.GetCurrent(0).Animation.Name;
+
+    // The token exchange and its gift-box prefab, whose skeleton has the three animation sets.
     static ExchangeItemEvent Tokens(Transform root, DailyRewards window, params int[] counts)
     {
+        var gift = Add<OpenGiftEvent>(Root("Assets"));
+        Host.Wire(gift);
+        gift.skeletonGift = Add<SkeletonGraphic>(gift.transform);
+        gift.skeletonGift.skeletonDataAsset = new SkeletonDataAsset();
+        foreach (string set in new[] { "Box", "T", "old" })
+            foreach (var a in new[] { new Spine.Animation("start_" + set, 0.5f), new Spine.Animation("idle_" + set, 0.4f), new Spine.Animation("attack_" + set, 1f, (0.5f, "attack")) })
+                gift.skeletonGift.skeletonDataAsset.GetSkeletonData(true).animations[a.name] = a;
+        gift.skeletonGift.startingAnimation = "idle_Box";
+        gift.skeletonGift.startingLoop = true;
+        Host.Prefabs["OpenGiftEvent"] = Host.Asset(gift.gameObject);
         var exchange = Add<ExchangeItemEvent>(root);
         Host.Wire(exchange, 3);
         exchange._SetIt = Add<SetDataItemsInGame>(root);
@@ -223,6 +239,10 @@ public class EventWindowTests : SceneTest
         Assert.Equal("0", exchange._textNumberItemEvent[0].text);
         Assert.Equal(new[] { 0, 0, 0 }, GameManager.ToIntArray(GameManager.numberItemEvent));
         Assert.Equal((700, 3, 2), (GameManager.totalCoin, (int)GameManager.MaterialFragment[0], (int)GameManager.MaterialUpgrade[2]));
+        Assert.Equal(new[] { "start_Box", "start_T", "start_old" }, Boxes(window).Select(Playing));
+        Assert.Empty(Popups(window));
+        Host.Run(3f);
+        Assert.Empty(Boxes(window));
         Assert.Equal(new[] { "bonus0 x700", "bonus5 x3", "bonus13 x2" }, Popups(window).Select(p => p.ImageBonus.sprite.name + " " + p.textBonus.text));
     }
 
@@ -242,6 +262,7 @@ public class EventWindowTests : SceneTest
         ItemController item = DataController.ItemBags[1];
         Assert.Equal((0, 2, 2, -1, 1, "Item0_2"), ((int)item.type, (int)item.levelID, (int)item.idColor, (int)item.isUse, (int)item.idBag, item.nameImage));
         Assert.InRange((int)item.ATK, 54, 66);
+        Host.Run(3f);
         NotificeRewardGeneral popup = Assert.Single(Popups(window));
         Assert.True(popup.Item.activeSelf && !popup.bgMaterial.activeSelf);
         Assert.Equal("Item0_2", popup.ImageItem.sprite.name);
@@ -254,6 +275,7 @@ public class EventWindowTests : SceneTest
         exchange.Exchange(0);
         Assert.Equal(new[] { 2, 3, 1 }, GameManager.ToIntArray(GameManager.numberItemEvent));
         Assert.Equal("Not enough materials!", Notice(window));
+        Assert.Empty(Boxes(window));
     }
 
     [Fact]
@@ -311,28 +333,19 @@ public class EventWindowTests : SceneTest
     {
         Transform root = Root();
         DailyRewards window = Window(root);
-        var gift = Add<OpenGiftEvent>(root);
-        Host.Wire(gift);
-        var skeleton = Add<SkeletonGraphic>(gift.transform);
-        skeleton.skeletonDataAsset = new SkeletonDataAsset();
-        foreach (var a in new[] { new Spine.Animation("start_Box", 0.5f), new Spine.Animation("idle_Box", 0.4f), new Spine.Animation("attack_Box", 1f, (0.5f, "attack")) })
-            skeleton.skeletonDataAsset.GetSkeletonData(true).animations[a.name] = a;
-        skeleton.startingAnimation = "idle_Box";
-        skeleton.startingLoop = true;
-        gift.skeletonGift = skeleton;
-        gift._exchange = Tokens(root, window, 0, 0, 0);
-        gift._type = 3;
-        gift._number = 4;
+        ExchangeItemEvent exchange = Tokens(root, window, 7, 6, 6);
         root.gameObject.SetActive(true);
+        Pin(10, 12);
+        exchange.Exchange(1);
+        OpenGiftEvent gift = Assert.Single(Boxes(window));
 
-        string Playing() => skeleton.AnimationState.GetCurrent(0).Animation.Name;
         bool Effect() => Children(gift.transform).Any(c => c.gameObject.name == "_EffEvent(Clone)");
         Host.Run(0.25f);
-        Assert.Equal("start_Box", Playing());
+        Assert.Equal("start_T", Playing(gift));
         Host.Run(0.75f);
-        Assert.Equal("idle_Box", Playing());
+        Assert.Equal("idle_T", Playing(gift));
         Host.Run(0.75f);
-        Assert.Equal("attack_Box", Playing());
+        Assert.Equal("attack_T", Playing(gift));
         Assert.False(Effect());
         Host.Run(0.5f);
         Assert.True(Effect());
@@ -340,7 +353,7 @@ public class EventWindowTests : SceneTest
         Host.Run(0.5f);
         Assert.True(gift == null);
         NotificeRewardGeneral popup = Assert.Single(Popups(window));
-        Assert.Equal(("bonus3", "x4"), (popup.ImageBonus.sprite.name, popup.textBonus.text));
+        Assert.Equal(("bonus10", "x12"), (popup.ImageBonus.sprite.name, popup.textBonus.text));
     }
 
     [Fact]

@@ -9,18 +9,13 @@ namespace Framework.Attributes
     public class AttributeGroup : MonoBehaviour
     {
         public readonly Dictionary<string, float> baseValues = new Dictionary<string, float>();
-        public readonly Dictionary<string, float> values = new Dictionary<string, float>();
 
         /// <summary>
-        /// Sets the stat's base value; resetValue also sets its current value to it.
+        /// Sets the stat's base value.
         /// </summary>
         public void SetBaseValue(string name, float value, bool resetValue)
         {
             baseValues[name] = value;
-            if (resetValue || !values.ContainsKey(name))
-            {
-                values[name] = value;
-            }
         }
     }
 }
