@@ -108,10 +108,10 @@ public class ChangeEvent : MonoBehaviour
                     // A new owner gets the hero at level 1 plus 2, 3 or 5 bonus points for talent
                     // level 1 to 3; an existing owner gets 3 souls instead.
                     HeroInfo hero = DataController.GetHeroByID((int)HeroID.Rainier);
-                    hero.quality = 1;
                     if (GameManager.levelHero[(int)HeroID.Rainier] <= 0)
                     {
                         GameManager.levelHero[(int)HeroID.Rainier] = 1;
+                        hero.quality = 1;
                         if (GameManager.levelTalentSupport[11] > 0)
                         {
                             switch (GameManager.levelTalentSupport[11])

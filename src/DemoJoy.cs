@@ -26,7 +26,7 @@ public class DemoJoy : MonoBehaviour
         float dot = Vector2.Dot(v1, v2);
         dot /= v1.magnitude * v2.magnitude;
 
-        float angle = Mathf.Acos(dot);
+        float angle = v2.magnitude > 0 ? Mathf.Acos(dot) : 0;
         float deg = angle * 180 / Mathf.PI;
 
         // Unity's z rotation is counter-clockwise, so drags to the right need a negative angle.

@@ -224,6 +224,7 @@ public class LoginMenuDialog : MonoBehaviour {
 
         if (w.error != null) {
             Debug.Log ("Error" + w.error.ToString ());
+            GameManager.ShowNotification (ScriptLocalization.Get ("Notification/networkProblems"), transform);
         } else if (w.text == "0") {
             StartCoroutine (CreateUser (
                 GameManager.userId, GameManager.userName, string.Empty, Application.platform.ToString (), Application.version,
@@ -303,6 +304,7 @@ public class LoginMenuDialog : MonoBehaviour {
 
         if (w.error != null) {
             Debug.Log ("Error" + w.error.ToString ());
+            GameManager.ShowNotification (ScriptLocalization.Get ("Notification/networkProblems"), transform);
         } else if (w.text == "1") {
             if (GameManager.isLogin == 3 && GameManager.userGGId != string.Empty) {
                 StartCoroutine (UserLogin (GameManager.userGGId));
@@ -311,6 +313,7 @@ public class LoginMenuDialog : MonoBehaviour {
             }
         } else {
             Debug.Log ("Error" + w.text.ToString ());
+            GameManager.ShowNotification (ScriptLocalization.Get ("Notification/networkProblems"), transform);
         }
 
         Destroy (loading);

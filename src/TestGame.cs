@@ -64,6 +64,9 @@ public class TestGame : MonoBehaviour {
 
     public void AddItemToList (ItemController itemGet) {
         _SetIt.RandomStatItem (itemGet);
+        type = itemGet.type;
+        heroId = itemGet.heroID;
+        levelID = itemGet.levelID;
         
         ItemController item = ItemController.Create (
         (int) GameManager.countList, type, levelID, 2, heroId, 15, 1, -1,

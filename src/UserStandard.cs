@@ -308,6 +308,8 @@ public class UserStandard
         GameManager.checkItemRefresh = _userInfo.checkItemRefresh;
         GameManager._saveDay = _userInfo._saveDay;
         GameManager._saveLoginEvent = _userInfo._saveLoginEvent;
+        GameManager._saveTime = _userInfo._saveTime;
+        GameManager._saveTimeItemShop = _userInfo._saveTimeItemShop;
         GameManager._saveDayMiniCard = _userInfo._saveDayMiniCard;
         GameManager._saveTimeMiniCard = _userInfo._saveTimeMiniCard;
         GameManager._saveDayBigCard = _userInfo._saveDayBigCard;

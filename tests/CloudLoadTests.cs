@@ -65,6 +65,8 @@ public class CloudLoadTests : SceneTest, IDisposable
         GameManager.totalCoin = 1500;
         GameManager.totalGem = 20;
         GameManager.levelTeam = 7;
+        GameManager._saveTime = "14/12/2026 10:00";
+        GameManager._saveTimeItemShop = "14/12/2026 11:00";
         GameManager.numberSnowman = 3;
         GameManager.BonusLoginEvent[0] = 2;
         DataController.ItemBags.Add(new ItemController { id = 5, nameImage = "sword" });
@@ -91,6 +93,7 @@ public class CloudLoadTests : SceneTest, IDisposable
         Assert.Equal(20, GameManager.totalGem);
         Assert.Equal(7, GameManager.levelTeam);
         Assert.Equal("Guardian", GameManager.userName);
+        Assert.Equal(("14/12/2026 10:00", "14/12/2026 11:00"), (GameManager._saveTime, GameManager._saveTimeItemShop));
         Assert.Equal(3, (int)GameManager.numberSnowman);
         Assert.Equal(new[] { 2, 1, 0 }, GameManager.ToIntArray(GameManager.BonusLoginEvent).Take(3));
         Assert.Equal("sword", DataController.ItemBags.Single().nameImage);

@@ -175,12 +175,13 @@ public class EventWindowTests : SceneTest
         ChangeEvent change = Snowmen(root, window);
         GameManager.levelHero[(int)HeroID.Rainier] = 2;
         GameManager.numberSnowman = 303;
+        HeroInfo rainier = DataController.GetHeroByID((int)HeroID.Rainier);
+        rainier.quality = 3;
         root.gameObject.SetActive(true);
         Host.Run(0.05f);
 
         change.OnclickChange(5);
-        HeroInfo rainier = DataController.GetHeroByID((int)HeroID.Rainier);
-        Assert.Equal((3, 0, 2), ((int)rainier.soul, (int)rainier.pointLevel, (int)GameManager.levelHero[(int)HeroID.Rainier]));
+        Assert.Equal((3, 0, 2, 3), ((int)rainier.soul, (int)rainier.pointLevel, (int)GameManager.levelHero[(int)HeroID.Rainier], (int)rainier.quality));
         Assert.Equal(3, (int)GameManager.numberSnowman);
 
         change.OnclickChange(0);
