@@ -192,27 +192,27 @@ public class ExchangeItemEvent : MonoBehaviour
                             // Up LV 4  - 9.6 % (1 - 2)
                             int a = UnityEngine.Random.Range(1, 3);
                             GameManager.MaterialUpgrade[3] += a;
-                            OpenGiftEvent(2, 14, a, string.Empty);
+                            OpenGiftEvent(2, (int)IndexMaterialUp.MaterialSorindviol, a, string.Empty);
                         }
                         else if (z < 86.10f)
                         {
                             // Up LV 5  - 9.5 % (1 - 2)
                             int a = UnityEngine.Random.Range(1, 3);
                             GameManager.MaterialUpgrade[4] += a;
-                            OpenGiftEvent(2, 15, a, string.Empty);
+                            OpenGiftEvent(2, (int)IndexMaterialUp.MaterialGoblinPack, a, string.Empty);
                         }
                         else if (z < 95.60f)
                         {
                             // Up LV 6  - 9.5 % (1 - 2)
                             int a = UnityEngine.Random.Range(1, 3);
                             GameManager.MaterialUpgrade[5] += a;
-                            OpenGiftEvent(2, 16, a, string.Empty);
+                            OpenGiftEvent(2, (int)IndexMaterialUp.MaterialAlioth, a, string.Empty);
                         }
                         else if (z < 99.50f)
                         {
                             // Scroll 2 - 3.9% (1)
                             GameManager.MaterialCondition[1] += 1;
-                            OpenGiftEvent(2, 9, 1, string.Empty);
+                            OpenGiftEvent(2, (int)IndexMaterialCondition.TrialTickets, 1, string.Empty);
                         }
                         else
                         {
@@ -290,24 +290,24 @@ public class ExchangeItemEvent : MonoBehaviour
     void GetItemMythical(int type, int levelID, int idColor, int heroID)
     {
 
-        ItemController it = DataController.GetInfoItemBytype(type, levelID, idColor, heroID); // vat pham ban dau
-        _nameImage = it.nameImage;
+        ItemController baseItem = DataController.GetInfoItemBytype(type, levelID, idColor, heroID); // vat pham ban dau
+        _nameImage = baseItem.nameImage;
 
         //  Get Stat
-        _SetIt.RandomStatItem(it);
+        _SetIt.RandomStatItem(baseItem);
 
         // new Item
-        ItemController ite = ItemController.Create((int)GameManager.countList,
-            type, levelID, idColor, heroID, 0, (int)it.requied, -1, DataController.ItemBags.Count, it.nameImage,
+        ItemController item = ItemController.Create((int)GameManager.countList,
+            type, levelID, idColor, heroID, 0, (int)baseItem.requied, -1, DataController.ItemBags.Count, baseItem.nameImage,
             _SetIt.HP, _SetIt.ATK, _SetIt.Armor, _SetIt.AntiMagic,
             _SetIt.Speed, _SetIt.AtkSpeed, _SetIt.Dodge, _SetIt.Crit, _SetIt.CritDamage,
             _SetIt.subHP, _SetIt.subATK, _SetIt.subArmor, _SetIt.subAntiMagic,
             _SetIt.subSpeed, _SetIt.subAtkSpeed, _SetIt.subDodge, _SetIt.subCrit,
             "0", "0", "0", "0", "0", "0", "0", "0",
-            it.priceUp, it.priceUpGem, (int)it.priceSell, _SetIt.idSubStat,
+            baseItem.priceUp, baseItem.priceUpGem, (int)baseItem.priceSell, _SetIt.idSubStat,
             _SetIt.idSubStat2, _SetIt.idSpecial, _SetIt.percentSpecial, "0", "0", 0, 0, 0, 0
             );
-        DataController.ItemBags.Add(ite);
+        DataController.ItemBags.Add(item);
         GameManager.countList++;
     }
     public void ShowBonus(int _type, int _number, string _nameItem)
