@@ -56,17 +56,15 @@ public class SystemClearDeadCity : MonoBehaviour
     void SettextTime()
     {
         // Shows the elapsed time out of a 120 s limit. Example: _time 45 gives 75 s, shown as
-        // 01:15. The labels are named hours and minutes, but the values are minutes and seconds.
-        int secondss = (120 - _time);
-        int minutes = secondss % 60;
-        int hours = (secondss / 60) % 60;
-        textTime.text = string.Format("{0:00}:{1:00}", hours, minutes);
+        // 01:15.
+        int elapsedSeconds = 120 - _time;
+        int seconds = elapsedSeconds % 60;
+        int minutes = (elapsedSeconds / 60) % 60;
+        textTime.text = string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 
     void SetBonusMaterial()
     {
-        var numberD = (int)DateTime.Now.DayOfWeek;
-
         switch (GameManager.idDay)
         {
             case ChallengeDeadCity.Monday:
