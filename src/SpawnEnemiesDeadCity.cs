@@ -65,11 +65,10 @@ public class SpawnEnemiesDeadCity : MonoBehaviour
             }
         }
 
-        GameObject elite = Elite;
-        if (elite != null)
+        if (Elite != null)
         {
-            elite.GetComponentInChildren<SkeletonAnimation>().skeletonDataAsset.GetSkeletonData(false);
-            PoolFactory.WarmPool(elite, 1);
+            Elite.GetComponentInChildren<SkeletonAnimation>().skeletonDataAsset.GetSkeletonData(false);
+            PoolFactory.WarmPool(Elite, 1);
         }
         _startPanel.gameObject.SetActive(true);
         // Fades the start panel's alpha from 1 to 0 over one second.
@@ -217,11 +216,11 @@ public class SpawnEnemiesDeadCity : MonoBehaviour
 
         // Data ids are offset by 500, so monster id 2 reads the entry for 502 and the elite reads
         // 504.
-        int numberI = 500 + id;
+        int key = 500 + id;
 
         AttributeGroup attr = go.GetComponent<AttributeGroup>();
 
-        _setDataEnemies.SetDataInfo(numberI, levelAP, levelHP, levelArmor);
+        _setDataEnemies.SetDataInfo(key, levelAP, levelHP, levelArmor);
         attr.SetBaseValue("hp", _setDataEnemies.hp, true);
         attr.SetBaseValue("attack", _setDataEnemies.atk, true);
         // Percent values from the data become fractions here; for example, crit 25 becomes 0.25.

@@ -55,7 +55,7 @@ public class SpawnEnemiesWorldBoss : MonoBehaviour
     {
         // The id must be a valid index into both Boss and posBoss, or this throws.
         GameObject _enemy = PoolFactory.Spawn(Boss[id], posBoss[id], Quaternion.identity);
-        Actor _actorEnemy = _enemy.GetComponent<Actor>() as Actor;
+        Actor _actorEnemy = _enemy.GetComponent<Actor>();
         // Team 1 sets the boss to the enemy side.
         _actorEnemy.ChangeTeam(1);////chuyen phe dich
         _actorEnemy.MovementEngine.UsingObstacleDetection = false;
@@ -68,7 +68,7 @@ public class SpawnEnemiesWorldBoss : MonoBehaviour
 
         // Fixed key handed to SetDataInfo to look up the boss stats.
         int _key = 1000;
-        AttributeGroup _actorEnemyAttributes = _enemy.GetComponent<AttributeGroup>() as AttributeGroup;
+        AttributeGroup _actorEnemyAttributes = _enemy.GetComponent<AttributeGroup>();
         _setDataEnemies.SetDataInfo(_key, levelAP, levelHP, levelArmor);
         _actorEnemyAttributes.SetBaseValue("hp", _setDataEnemies.hp, true);
         _actorEnemyAttributes.SetBaseValue("attack", _setDataEnemies.atk, true);
