@@ -16,7 +16,7 @@ public class DemoJoy : MonoBehaviour
         Vector2 normalizePos = _posMove.normalized;
         _arrow.GetComponent<RectTransform>().anchoredPosition = new Vector2(64 * normalizePos.x, 64 * normalizePos.y);
 
-        _arrow.GetComponent<RectTransform>().Rotate(new Vector3(0, 0, Vector2.Angle(Vector2.zero, new Vector2(normalizePos.x, normalizePos.y))));
+        _arrow.GetComponent<RectTransform>().Rotate(new Vector3(0, 0, Vector2.Angle(Vector2.zero, normalizePos)));
 
         Vector2 v1 = Vector2.up;
         Vector2 v2 = normalizePos;

@@ -275,7 +275,7 @@ public class LoginMenuDialog : MonoBehaviour {
         }
 
         var loading = Instantiate (Resources.Load ("Loading")) as GameObject;
-        loading.transform.SetParent (transform.transform);
+        loading.transform.SetParent (transform);
         loading.transform.localPosition = Vector3.zero;
         loading.transform.localScale = Vector3.one;
 

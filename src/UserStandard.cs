@@ -15,8 +15,8 @@ public class UserStandard
     public int _collectGroup;
     public int countMonth;
     /// <summary>
-    /// These initializers are overwritten by the constructor, which is the only one shown, so they
-    /// take effect only if a deserializer builds the object without calling it.
+    /// These initializers are overwritten by the constructor, the class's only one, so they take
+    /// effect only if a deserializer builds the object without calling it.
     /// </summary>
     public int avatarID, key_dailyDungeon = 2, key_goldDungeon = 1, key_floorsTower = 1;
     public float key_sound;
